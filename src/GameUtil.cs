@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 
-public class GameUtil
+public static class GameUtil
 {
     /// <summary>
     /// Destroy a <see cref="GameObject"/> while optionally checking if we're in the editor or playing.
@@ -97,5 +97,26 @@ public class GameUtil
     public static void SetLocalPosition(GameObject gameObject, params string[] properties)
     {
         SetLocalPosition(gameObject.transform, properties);
+    }
+
+    /// <summary>
+    /// The game object of a child, or null where there is no child at that index.
+    /// </summary>
+    public static GameObject GetChild(this GameObject gameObject, int index)
+    {
+        return index < gameObject.transform.childCount ? gameObject.transform.GetChild(index).gameObject : null;
+    }
+
+    public static void RemoveChildren(this GameObject gameObject)
+    {
+        DestroyChildren(gameObject);
+    }
+
+    /// <summary>
+    /// Sets the same scale on all three axes at once.
+    /// </summary>
+    public static void ScaleTo(this Transform transform, float scale)
+    {
+        transform.localScale = new Vector3(scale, scale, scale);
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CustomDragonBone.TestCase;
 using UnityEngine.UI;
 using DragonBones;
 
