@@ -14,7 +14,7 @@ namespace UnityEngine
         static int count;
         internal readonly int id = ++count;
         internal bool destroyed;
-        public string name;
+        public virtual string name { get; set; }
 
         static bool Alive(Object o) => !(o is null) && !o.destroyed;
 
@@ -115,6 +115,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => this.gameObject.transform;
+        public override string name { get => this.gameObject.name; set => this.gameObject.name = value; }
 
         public T GetComponent<T>() => this.gameObject.GetComponent<T>();
 
