@@ -22,6 +22,8 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) => Alive(a) || Alive(b) ? ReferenceEquals(a, b) : true;
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => Alive(o);
+        public override bool Equals(object other) => base.Equals(other);
+        public override int GetHashCode() => base.GetHashCode();
 
         /// <summary>Destroys the object at the end of the frame.</summary>
         public static void Destroy(GameObject obj) => Engine.destroyQueue.Add(obj);
