@@ -149,7 +149,7 @@ public class DressupScene : Scene
 					doneButton.MoveTo(1, "x:318");
 					Debug.Log("Done Button Muncul");
 				}
-				else
+				else if (itemIndex > 7)
 				{
 					Resound.PlaySFX("SFX Batas Lemari");
 				}

@@ -24,7 +24,7 @@ public class DressupTests
         Play.Run("load DressupScene");
         var list = Scene.itemList;
         Assert.Equal(new[] { "Dressup_Hair_1", "Dressup_Hair_2" }, list.children.Select(c => c.GetComponent<GameButton>().ID.Substring(5)));
-        Play.Run("click Next_Button", "wait 0.25");
+        Assert.DoesNotContain("Sound: SFX Batas Lemari", Play.Run("click Next_Button", "wait 0.25"));
         Assert.True(Play.Position(Scene.wardrobe).x < -325);
         Play.Run("wait 0.35");
         Assert.Equal(ItemType.Top, list.currentType);
