@@ -15,7 +15,6 @@ namespace DragonBones
         public static readonly UnityFactory factory = new UnityFactory();
 
         readonly Dictionary<string, string[]> armatures = new Dictionary<string, string[]>();
-        readonly Dictionary<string, Sprite> atlases = new Dictionary<string, Sprite>();
 
         /// <summary>Keeps the armatures of the skeleton JSON with their animation names.</summary>
         public void LoadDragonBonesData(string path)
@@ -29,15 +28,13 @@ namespace DragonBones
             }
         }
 
-        /// <summary>Keeps the image that the atlas JSON names, under the atlas's name.</summary>
+        /// <summary>Reads the atlas JSON and loads the image that it names; a missing image is logged.</summary>
         public void LoadTextureAtlasData(string path)
         {
             var json = Load(path);
             if (json == null) return;
             string image = Path.GetFileNameWithoutExtension(json.Value.GetProperty("imagePath").GetString());
-            var sprite = Resources.Load<Sprite>(Path.Combine(Path.GetDirectoryName(path), image));
-            if (sprite == null) Debug.LogError("DragonBones: no atlas image " + image);
-            this.atlases[json.Value.GetProperty("name").GetString()] = sprite;
+            if (Resources.Load<Sprite>(Path.Combine(Path.GetDirectoryName(path), image)) == null) Debug.LogError("DragonBones: no atlas image " + image);
         }
 
         static JsonElement? Load(string path)
