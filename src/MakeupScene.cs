@@ -330,6 +330,7 @@ public class MakeupScene : Scene
 		movePanelAfterCompactPowder.MoveTo (1, true);
         itemListMakeUp.shakeTheWardrobe();
         RezTween.MoveTo(wardrobe, 0.5f, "x:-325");
+        wardrobeIsShown = true;
         nextButton.SetActive(true);
     }
     void Update()
@@ -414,6 +415,7 @@ public class MakeupScene : Scene
             contactLens.gameObject.SetActive(true);
             nextButton.SetActive(true);
             RezTween.MoveTo(wardrobe, 0.5f, "x:-325");
+            wardrobeIsShown = true;
             movePanelAfterCompactPowder.MoveTo(1, true);
             itemListMakeUp.shakeTheWardrobe();
             break;

@@ -9,14 +9,15 @@ public class SpriteSwitcher : MonoBehaviour
     public List<Sprite> sprites = new List<Sprite>();
     public int activeSprite;
     private SpriteRenderer spriteRenderer;
-    private int lastActiveSprite;
+    private int lastActiveSprite = -1;
     
     private void Start()
     {
         spriteRenderer = GetComponent<SpriteRenderer>();
         // The renderer's starting sprite is appended to the end of the list, after any sprites set
-        // in the inspector.
-        sprites.Add(spriteRenderer.sprite);
+        // in the inspector, unless the list already holds it.
+        if (!sprites.Contains(spriteRenderer.sprite))
+            sprites.Add(spriteRenderer.sprite);
     }
 
     private void Update()

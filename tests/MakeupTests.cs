@@ -72,9 +72,9 @@ public class MakeupTests
         Assert.True(Scene.contactLens.activeSelf);
         Assert.False(Scene.previousButton.activeSelf);
         Play.Run("click Button_ToggleWardrobe", "wait 0.6");
-        Assert.Equal(-325, Play.Position(Scene.wardrobe).x);
-        Play.Run("click Button_ToggleWardrobe", "wait 0.6");
         Assert.Equal(-543, Play.Position(Scene.wardrobe).x);
+        Play.Run("click Button_ToggleWardrobe", "wait 0.6");
+        Assert.Equal(-325, Play.Position(Scene.wardrobe).x);
     }
 
     [Fact]
