@@ -37,10 +37,7 @@ public class DressupTests
         Play.Run("click Next_Button", "wait 1.1");
         Assert.Equal(ItemType.Background, list.currentType);
         Assert.Equal(318, Play.Position(Scene.doneButton).x);
-        Play.Run("click Button_ToggleWardrobe", "wait 0.6");
-        Assert.Equal(-543, Play.Position(Scene.wardrobe).x);
-        Play.Run("click Button_ToggleWardrobe", "wait 0.6");
-        Assert.Equal(-325, Play.Position(Scene.wardrobe).x);
+        Play.ToggleWardrobeTwice(Scene.wardrobe);
     }
 
     [Fact]

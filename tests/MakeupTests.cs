@@ -71,10 +71,7 @@ public class MakeupTests
         Assert.Equal(MakeUpType.ContactLens, list.currentType);
         Assert.True(Scene.contactLens.activeSelf);
         Assert.False(Scene.previousButton.activeSelf);
-        Play.Run("click Button_ToggleWardrobe", "wait 0.6");
-        Assert.Equal(-543, Play.Position(Scene.wardrobe).x);
-        Play.Run("click Button_ToggleWardrobe", "wait 0.6");
-        Assert.Equal(-325, Play.Position(Scene.wardrobe).x);
+        Play.ToggleWardrobeTwice(Scene.wardrobe);
     }
 
     [Fact]

@@ -35,4 +35,13 @@ static class Play
     public static T Get<T>(string name) => Engine.Find(name).GetComponent<T>();
 
     public static Vector3 Position(GameObject go) => go.transform.localPosition;
+
+    /// <summary>Both scenes' toggle: the first click hides the shown wardrobe at x -543, the second brings it back to -325.</summary>
+    public static void ToggleWardrobeTwice(GameObject wardrobe)
+    {
+        Run("click Button_ToggleWardrobe", "wait 0.6");
+        Assert.Equal(-543, Position(wardrobe).x);
+        Run("click Button_ToggleWardrobe", "wait 0.6");
+        Assert.Equal(-325, Position(wardrobe).x);
+    }
 }
