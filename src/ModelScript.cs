@@ -45,8 +45,7 @@ public class ModelScript : MonoBehaviour
     Item[] usedItems = new Item[9];
 
     /// <summary>
-    /// Indexed by (int)MakeUpType. SaveState assumes ContactLens, BlushOn and Lipstick sit at 0, 3
-    /// and 4.
+    /// Indexed by (int)MakeUpType.
     /// </summary>
     MakeUpItem[] usedMakeUpItems = new MakeUpItem[5];
 
@@ -280,9 +279,9 @@ public class ModelScript : MonoBehaviour
     {
         Debug.Log("Data disimpan");
         // The item name is later passed back as the id, so name and id must match.
-        contactLensIsSelected = this.usedMakeUpItems[0] != null ? this.usedMakeUpItems[0].name : string.Empty;
-        blushOnIsSelected = this.usedMakeUpItems[3] != null ? this.usedMakeUpItems[3].name : string.Empty;
-        lipstickIsSelected = this.usedMakeUpItems[4] != null ? this.usedMakeUpItems[4].name : string.Empty;
+        contactLensIsSelected = this.usedMakeUpItems[(int)MakeUpType.ContactLens] != null ? this.usedMakeUpItems[(int)MakeUpType.ContactLens].name : string.Empty;
+        blushOnIsSelected = this.usedMakeUpItems[(int)MakeUpType.BlushOn] != null ? this.usedMakeUpItems[(int)MakeUpType.BlushOn].name : string.Empty;
+        lipstickIsSelected = this.usedMakeUpItems[(int)MakeUpType.Lipstick] != null ? this.usedMakeUpItems[(int)MakeUpType.Lipstick].name : string.Empty;
     }
 
     /// <summary>
