@@ -44,15 +44,13 @@ public class DressupScene : Scene
 		itemList.currentType = ItemType.Hair;
 		background.GetComponent<UnityEngine.UI.Image> ().sprite = Resources.Load<Sprite> ("Background1_MainRoom");
 
-		Item item = null;
 		Item[] itemsInType = ItemRegistry.GetItemList(ItemType.Hair);
 
 		// Each hair item in turn is applied, so the last one in the registry ends up as the
 		// current hair before the hair holders are emptied below.
 		for (int i = 0; i < itemsInType.Length; i++) 
 		{
-			item = itemsInType[i];
-			model.SetAppearance (ItemType.Hair,item.name);
+			model.SetAppearance (ItemType.Hair,itemsInType[i].name);
 		}
 			
 		// Both the front and back hair holders are emptied and the old hair is shown, so the model
@@ -263,8 +261,7 @@ public class DressupScene : Scene
 		}
 
 		// The id is used as a Resources path; if nothing loads, the image gets a null sprite.
-		Sprite img = Resources.Load<Sprite>(id);
-		background.GetComponent<UnityEngine.UI.Image>().sprite = img;
+		background.GetComponent<UnityEngine.UI.Image>().sprite = Resources.Load<Sprite>(id);
 	}
 
 	private IEnumerator playPerfectAnimation()

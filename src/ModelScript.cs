@@ -150,8 +150,7 @@ public class ModelScript : MonoBehaviour
         // loads "<id>_Equip", e.g. "X" gives "X_Equip".
         if (tappedItem == usedItem)
         {
-            var imageDefault = image.GetComponent<DefaultItem>();
-            imageDefault.Apply();
+            image.GetComponent<DefaultItem>().Apply();
 
             this.usedItems[(int)itemType] = null;
         }
