@@ -73,7 +73,7 @@ public class MakeupScene : Scene
         faceSteamer.OnEndDrag += afterFaceSteamer;
         acneNeedle.OnEndDrag += afterAcneNeedle;
         cottonBud.OnEndDrag += afterCottonBud;
-        faceMaskBrush.OnEndDrag += aferFaceMask;
+        faceMaskBrush.OnEndDrag += afterFaceMask;
         cucumbers.OnEndDrag += afterCucumbers;
         shower4.OnEndDrag += afterShower4;
         concealer.OnEndDrag += afterConcealer;
@@ -243,7 +243,7 @@ public class MakeupScene : Scene
         faceMaskBrush.gameObject.SetActive(true);
         faceMaskJar.SetActive(true);
     }
-    void aferFaceMask(){
+    void afterFaceMask(){
         StartCoroutine(playFaceMaskAnimation());
     }
     IEnumerator playFaceMaskAnimation(){
