@@ -259,14 +259,13 @@ public class ModelScript : MonoBehaviour
         {
             // Without a DragonBones name, the prefab is loaded from Resources by the item id
             // itself.
-            var prefab = Resources.Load<GameObject>(value);
-            var gameObject = Instantiate(prefab);
+            var effectObject = Instantiate(Resources.Load<GameObject>(value));
 
-            gameObject.transform.SetParent(this.effect.transform, false);
+            effectObject.transform.SetParent(this.effect.transform, false);
 
-            gameObject.transform.localPosition = tappedItem.GetPosition();
+            effectObject.transform.localPosition = tappedItem.GetPosition();
 
-            this.effects[value] = gameObject;
+            this.effects[value] = effectObject;
         }
 
     }
